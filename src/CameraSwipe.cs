@@ -8,8 +8,8 @@ public class CameraSwipe : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        xAngle = transform.localRotation.x;
-        yAngle = transform.localRotation.y;
+        xAngle = transform.localEulerAngles.x;
+        yAngle = -transform.localEulerAngles.y;
     }
 
     void LateUpdate() {

@@ -60,6 +60,12 @@ public class JobTests
         SolarScene.Frame("1060,500");
         // 100 px × 2 × 1/60 s ≈ 3.3 degrees, about -y.
         Near(Quaternion.Euler(0, -100 * 2 / 60f, 0), camera.localRotation);
+        // A camera placed turned turns on from there.
+        SolarScene.Load();
+        camera.localRotation = Quaternion.Euler(10, -30, 0);
+        SolarScene.Frame("960,500");
+        SolarScene.Frame("1060,500");
+        Near(Quaternion.Euler(10, -30 - 100 * 2 / 60f, 0), camera.localRotation);
     }
 
     [Fact]

@@ -85,6 +85,19 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
+
+        // localRotation as Euler degrees in 0..360, the inverse of Quaternion.Euler.
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                Quaternion q = localRotation;
+                float Degrees(float radians) => (radians * 180 / MathF.PI + 360) % 360;
+                return new Vector3(Degrees(MathF.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+                    Degrees(MathF.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                    Degrees(MathF.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
+            }
+        }
         private Transform parentTransform;
         private readonly List<Transform> children = new List<Transform>();
 
