@@ -94,7 +94,6 @@ public class DetectTouchMovement : MonoBehaviour
 
                 SecondPoint = Input.GetTouch(0).position;
 
-                Vector2 tmp = (SecondPoint - FirstPoint);
                 // Angles count from where the touch began. A full screen width adds 180 degrees
                 // and a full height adds 90, so 540 px on a 1080-wide screen gives 90.
                 xAngle = xAngleTemp + (SecondPoint.x - FirstPoint.x) * 180 / Screen.width;
